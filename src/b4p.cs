@@ -138,16 +138,17 @@ public b4p(string[] args)
 		Other = new Other(this);
 		dateFormat = "MM/dd/yyyy";
 		timeFormat = "HH:mm";
-		// CodeBase is a URI, so GetDirectoryName yields a "file:\" prefix. Six characters are
-		// removed to get a plain directory path, used to locate the data files.
+		// CodeBase is a URI, so GetDirectoryName yields a "file:" prefix and a separator. On Windows
+		// ("file:\") six characters are removed; elsewhere ("file:/") five, so the path keeps its
+		// root. The plain directory path is used to locate the data files.
 		b4pdir = System.IO.Path.GetDirectoryName(System.Reflection.Assembly.GetExecutingAssembly().GetName().CodeBase);
 		// cPPC must stay exactly "true" or "false", because each navigation handler passes it to
 		// bool.Parse for FullScreen. It is "false" only for a file path on a non-Windows CE
 		// platform.
 		cPPC = "true";
-		if (b4pdir.StartsWith("file:\\"))
+		if (b4pdir.StartsWith("file:" + System.IO.Path.DirectorySeparatorChar))
 		{
-			b4pdir = b4pdir.Remove(0, 6);
+			b4pdir = b4pdir.Remove(0, System.IO.Path.DirectorySeparatorChar == '\\' ? 6 : 5);
 			if (System.Environment.OSVersion.Platform != PlatformID.WinCE)
 				cPPC = "false";
 		}
