@@ -319,7 +319,7 @@ private string _historical_click()
 	try
 	{
 		htControls.Remove("_flb");
-		_flb = new FormLib.FormLib((System.Windows.Forms.Form)(System.Windows.Forms.Form)CEnhancedObject.GetControlStringOrRef ("Form3"), this);
+		_flb = new FormLib.FormLib((System.Windows.Forms.Form)CEnhancedObject.GetControlStringOrRef ("Form3"), this);
 		htControls.Add("_flb", _flb);
 		if (!CEnhancedObject.htShemotAzamim.Contains(_flb))
 		    CEnhancedObject.htShemotAzamim.Add(_flb, "_flb");
@@ -343,7 +343,7 @@ private string _image14_click()
 	try
 	{
 		htControls.Remove("_flb");
-		_flb = new FormLib.FormLib((System.Windows.Forms.Form)(System.Windows.Forms.Form)CEnhancedObject.GetControlStringOrRef ("Form2"), this);
+		_flb = new FormLib.FormLib((System.Windows.Forms.Form)CEnhancedObject.GetControlStringOrRef ("Form2"), this);
 		htControls.Add("_flb", _flb);
 		if (!CEnhancedObject.htShemotAzamim.Contains(_flb))
 		    CEnhancedObject.htShemotAzamim.Add(_flb, "_flb");
@@ -365,7 +365,7 @@ private string _mapshow_click()
 	try
 	{
 		htControls.Remove("_flb");
-		_flb = new FormLib.FormLib((System.Windows.Forms.Form)(System.Windows.Forms.Form)CEnhancedObject.GetControlStringOrRef ("map"), this);
+		_flb = new FormLib.FormLib((System.Windows.Forms.Form)CEnhancedObject.GetControlStringOrRef ("map"), this);
 		htControls.Add("_flb", _flb);
 		if (!CEnhancedObject.htShemotAzamim.Contains(_flb))
 		    CEnhancedObject.htShemotAzamim.Add(_flb, "_flb");
@@ -524,7 +524,7 @@ private string _image15_click()
 		}
 		_textbox1.Text = file;
 		htControls.Remove("_flb");
-		_flb = new FormLib.FormLib((System.Windows.Forms.Form)(System.Windows.Forms.Form)CEnhancedObject.GetControlStringOrRef ("Form4"), this);
+		_flb = new FormLib.FormLib((System.Windows.Forms.Form)CEnhancedObject.GetControlStringOrRef ("Form4"), this);
 		htControls.Add("_flb", _flb);
 		if (!CEnhancedObject.htShemotAzamim.Contains(_flb))
 		    CEnhancedObject.htShemotAzamim.Add(_flb, "_flb");
@@ -565,7 +565,7 @@ private string _image20_click()
 	try
 	{
 		htControls.Remove("_flb");
-		_flb = new FormLib.FormLib((System.Windows.Forms.Form)(System.Windows.Forms.Form)CEnhancedObject.GetControlStringOrRef ("Form2"), this);
+		_flb = new FormLib.FormLib((System.Windows.Forms.Form)CEnhancedObject.GetControlStringOrRef ("Form2"), this);
 		htControls.Add("_flb", _flb);
 		if (!CEnhancedObject.htShemotAzamim.Contains(_flb))
 		    CEnhancedObject.htShemotAzamim.Add(_flb, "_flb");
@@ -606,7 +606,7 @@ private string _image12_click()
 		// therefore goes to ShowError and leaves the user on the list.
 		_textbox1.Text = file;
 		htControls.Remove("_flb");
-		_flb = new FormLib.FormLib((System.Windows.Forms.Form)(System.Windows.Forms.Form)CEnhancedObject.GetControlStringOrRef ("Form4"), this);
+		_flb = new FormLib.FormLib((System.Windows.Forms.Form)CEnhancedObject.GetControlStringOrRef ("Form4"), this);
 		htControls.Add("_flb", _flb);
 		if (!CEnhancedObject.htShemotAzamim.Contains(_flb))
 		    CEnhancedObject.htShemotAzamim.Add(_flb, "_flb");
@@ -726,7 +726,7 @@ private string _image13_click()
 		if (CompareEqual(var_per_page, "history"))
 		{
 			htControls.Remove("_flb");
-			_flb = new FormLib.FormLib((System.Windows.Forms.Form)(System.Windows.Forms.Form)CEnhancedObject.GetControlStringOrRef ("Form3"), this);
+			_flb = new FormLib.FormLib((System.Windows.Forms.Form)CEnhancedObject.GetControlStringOrRef ("Form3"), this);
 			htControls.Add("_flb", _flb);
 			if (!CEnhancedObject.htShemotAzamim.Contains(_flb))
 			    CEnhancedObject.htShemotAzamim.Add(_flb, "_flb");
@@ -738,7 +738,7 @@ private string _image13_click()
         else
 		{
 			htControls.Remove("_flb");
-			_flb = new FormLib.FormLib((System.Windows.Forms.Form)(System.Windows.Forms.Form)CEnhancedObject.GetControlStringOrRef ("Nature"), this);
+			_flb = new FormLib.FormLib((System.Windows.Forms.Form)CEnhancedObject.GetControlStringOrRef ("Nature"), this);
 			htControls.Add("_flb", _flb);
 			if (!CEnhancedObject.htShemotAzamim.Contains(_flb))
 			    CEnhancedObject.htShemotAzamim.Add(_flb, "_flb");
@@ -767,14 +767,14 @@ private string _app_start()
 	try
 	{
 		htControls.Remove("_flb");
-		_flb = new FormLib.FormLib((System.Windows.Forms.Form)(System.Windows.Forms.Form)CEnhancedObject.GetControlStringOrRef ("Form2"), this);
+		_flb = new FormLib.FormLib((System.Windows.Forms.Form)CEnhancedObject.GetControlStringOrRef ("Form2"), this);
 		htControls.Add("_flb", _flb);
 		if (!CEnhancedObject.htShemotAzamim.Contains(_flb))
 		    CEnhancedObject.htShemotAzamim.Add(_flb, "_flb");
 		_flb.FullScreen( bool.Parse(cPPC.ToLower(cul)));
 		_form2.show();
 		htControls.Remove("_flb");
-		_flb = new FormLib.FormLib((System.Windows.Forms.Form)(System.Windows.Forms.Form)CEnhancedObject.GetControlStringOrRef ("Form1"), this);
+		_flb = new FormLib.FormLib((System.Windows.Forms.Form)CEnhancedObject.GetControlStringOrRef ("Form1"), this);
 		htControls.Add("_flb", _flb);
 		if (!CEnhancedObject.htShemotAzamim.Contains(_flb))
 		    CEnhancedObject.htShemotAzamim.Add(_flb, "_flb");
@@ -795,7 +795,7 @@ private string _image11_click()
 	try
 	{
 		htControls.Remove("_flb");
-		_flb = new FormLib.FormLib((System.Windows.Forms.Form)(System.Windows.Forms.Form)CEnhancedObject.GetControlStringOrRef ("Form2"), this);
+		_flb = new FormLib.FormLib((System.Windows.Forms.Form)CEnhancedObject.GetControlStringOrRef ("Form2"), this);
 		htControls.Add("_flb", _flb);
 		if (!CEnhancedObject.htShemotAzamim.Contains(_flb))
 		    CEnhancedObject.htShemotAzamim.Add(_flb, "_flb");
@@ -817,7 +817,7 @@ private string _about_click()
 	try
 	{
 		htControls.Remove("_flb");
-		_flb = new FormLib.FormLib((System.Windows.Forms.Form)(System.Windows.Forms.Form)CEnhancedObject.GetControlStringOrRef ("aboutp"), this);
+		_flb = new FormLib.FormLib((System.Windows.Forms.Form)CEnhancedObject.GetControlStringOrRef ("aboutp"), this);
 		htControls.Add("_flb", _flb);
 		if (!CEnhancedObject.htShemotAzamim.Contains(_flb))
 		    CEnhancedObject.htShemotAzamim.Add(_flb, "_flb");
@@ -881,7 +881,7 @@ private string _natural_click()
 	try
 	{
 		htControls.Remove("_flb");
-		_flb = new FormLib.FormLib((System.Windows.Forms.Form)(System.Windows.Forms.Form)CEnhancedObject.GetControlStringOrRef ("Nature"), this);
+		_flb = new FormLib.FormLib((System.Windows.Forms.Form)CEnhancedObject.GetControlStringOrRef ("Nature"), this);
 		htControls.Add("_flb", _flb);
 		if (!CEnhancedObject.htShemotAzamim.Contains(_flb))
 		    CEnhancedObject.htShemotAzamim.Add(_flb, "_flb");
@@ -903,7 +903,7 @@ private string _image29_click()
 	try
 	{
 		htControls.Remove("_flb");
-		_flb = new FormLib.FormLib((System.Windows.Forms.Form)(System.Windows.Forms.Form)CEnhancedObject.GetControlStringOrRef ("Form2"), this);
+		_flb = new FormLib.FormLib((System.Windows.Forms.Form)CEnhancedObject.GetControlStringOrRef ("Form2"), this);
 		htControls.Add("_flb", _flb);
 		if (!CEnhancedObject.htShemotAzamim.Contains(_flb))
 		    CEnhancedObject.htShemotAzamim.Add(_flb, "_flb");
