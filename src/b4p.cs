@@ -390,9 +390,9 @@ private string _right_click()
 {
 	try
 	{
-		if ((double)(_image16.Left + _image16.Width) > 240 )
+		if (_image16.Left + _image16.Width > 240 )
 		{
-			_image16.Left =(int)(_image16.Left - System.Math.Abs(System.Math.Min((double)(_image16.Left + _image16.Width) - 240, 100)));
+			_image16.Left = _image16.Left - System.Math.Abs(System.Math.Min(_image16.Left + _image16.Width - 240, 100));
 		}
 		return "";
 		
@@ -462,8 +462,8 @@ private string _zoomin_click()
 			var_mapx = (System.Math.Abs(120d - _image16.Left) / _image16.Width).ToString(cul);
 			var_mapy = (System.Math.Abs(145d - _image16.Top) / _image16.Height).ToString(cul);
 			
-			_image16.Height =(int)(_image16.Height * 2);
-			_image16.Width =(int)(_image16.Width * 2);
+			_image16.Height = _image16.Height * 2;
+			_image16.Width = _image16.Width * 2;
 			// The "+ ... - Left" terms cancel, so this sets Left = 120 - mapx * newWidth. That
 			// keeps the same map point under the centre. Top follows the same rule with 145.
 			_image16.Left =(int)(_image16.Left + (120 - (var_mapx == "" ? 0d : double.Parse(var_mapx,cul)) * _image16.Width - _image16.Left));
@@ -479,15 +479,15 @@ private string _zoomin_click()
 		{
 			_image16.Top =35;
 		}
-		if ((double)(_image16.Top + _image16.Height) < 255 )
+		if (_image16.Top + _image16.Height < 255 )
 		{
-			_image16.Top =(int)(255 - _image16.Height);
+			_image16.Top = 255 - _image16.Height;
 		}
 
 
-		if ((double)(_image16.Left + _image16.Width) < 240 )
+		if (_image16.Left + _image16.Width < 240 )
 		{
-			_image16.Left =(int)(240 - _image16.Width);
+			_image16.Left = 240 - _image16.Width;
 		}
 		return "";
 		
@@ -651,9 +651,9 @@ private string _down_click()
 {
 	try
 	{
-		if ((double)(_image16.Top + _image16.Height) > 255 )
+		if (_image16.Top + _image16.Height > 255 )
 		{
-			_image16.Top =(int)(_image16.Top - System.Math.Abs(System.Math.Min((double)(_image16.Top + _image16.Height) - 255, 100)));
+			_image16.Top = _image16.Top - System.Math.Abs(System.Math.Min(_image16.Top + _image16.Height - 255, 100));
 		}
 		return "";
 		
@@ -688,13 +688,13 @@ private string _zoomout_click()
 		}
 		// Here the clamp order differs from zoom-in. The bottom and right are fixed first, then
 		// left/top. At the minimum size both rules agree, because Width is 240 and Height is 220.
-		if ((double)(_image16.Top + _image16.Height) < 255 )
+		if (_image16.Top + _image16.Height < 255 )
 		{
-			_image16.Top =(int)(255 - _image16.Height);
+			_image16.Top = 255 - _image16.Height;
 		}
-		if ((double)(_image16.Left + _image16.Width) < 240 )
+		if (_image16.Left + _image16.Width < 240 )
 		{
-			_image16.Left =(int)(240 - _image16.Width);
+			_image16.Left = 240 - _image16.Width;
 		}
 		if (_image16.Left > 0 )
 		{
