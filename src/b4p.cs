@@ -68,14 +68,14 @@ public bool ShowError(System.Exception ex, string subName)
 		return true;
 	// Enabled timers are paused while the modal box is up, so they cannot fire and stack more
 	// error dialogs. Only the timers paused here are re-enabled.
-	ArrayList x = new ArrayList();
+	ArrayList pausedTimers = new ArrayList();
 	foreach (DictionaryEntry hte in htControls)
 	{
 		object o = hte.Value;
 		if (o is Timer && ((Timer)o).Enabled)
 		{
 			((Timer)o).Enabled = false;
-			x.Add(o);
+			pausedTimers.Add(o);
 		}
 	}
 	string s = "An error occurred on sub " + subName + ".\r\n\r\n" + ex.Message + "\r\nContinue?";
@@ -86,8 +86,8 @@ public bool ShowError(System.Exception ex, string subName)
 			mainForm.Close();
 		return true;
 	}
-	foreach (Timer y in x)
-		y.Enabled = true;
+	foreach (Timer timer in pausedTimers)
+		timer.Enabled = true;
 	return false;
 }
 
@@ -506,23 +506,23 @@ private string _zoomin_click()
 /// </summary>
 private string _image15_click()
 {
-	string file = null;
-	string output = null;
+	string text = null;
+	string index = null;
 	try
 	{
-		output = _listbox5.SelectedIndex.ToString(cul);
-		_image10.MyBitmap =Other.GetBitmapFromString("data\\v"+output+".dat");
+		index = _listbox5.SelectedIndex.ToString(cul);
+		_image10.MyBitmap =Other.GetBitmapFromString("data\\v"+index+".dat");
 		// The stream is registered under the fixed key "a". Hashtable.Add throws if "a" is still
 		// present, so the close and remove below must run before the next detail view.
-		htStreams.Add("a",new CStreamReader(System.IO.Path.Combine(b4pdir,"data\\vt"+output+".dat"), System.Text.Encoding.UTF8));
-		file = ((System.IO.StreamReader)htStreams["a"]).ReadToEnd();
+		htStreams.Add("a",new CStreamReader(System.IO.Path.Combine(b4pdir,"data\\vt"+index+".dat"), System.Text.Encoding.UTF8));
+		text = ((System.IO.StreamReader)htStreams["a"]).ReadToEnd();
 		if (htStreams.Contains ("a"))
 		{
 		    ((IStream)htStreams["a"]).Close();
 		    htStreams.Remove("a");
 		    GC.Collect();
 		}
-		_textbox1.Text = file;
+		_textbox1.Text = text;
 		htControls.Remove("_flb");
 		_flb = new FormLib.FormLib((System.Windows.Forms.Form)CEnhancedObject.GetControlStringOrRef ("Form4"), this);
 		htControls.Add("_flb", _flb);
@@ -588,14 +588,14 @@ private string _image20_click()
 /// </summary>
 private string _image12_click()
 {
-	string file = null;
-	string output = null;
+	string text = null;
+	string index = null;
 	try
 	{
-		output = _listbox4.SelectedIndex.ToString(cul);
-		_image10.MyBitmap =Other.GetBitmapFromString("data\\h"+output+".dat");
-		htStreams.Add("a",new CStreamReader(System.IO.Path.Combine(b4pdir,"data\\ht"+output+".dat"), System.Text.Encoding.UTF8));
-		file = ((System.IO.StreamReader)htStreams["a"]).ReadToEnd();
+		index = _listbox4.SelectedIndex.ToString(cul);
+		_image10.MyBitmap =Other.GetBitmapFromString("data\\h"+index+".dat");
+		htStreams.Add("a",new CStreamReader(System.IO.Path.Combine(b4pdir,"data\\ht"+index+".dat"), System.Text.Encoding.UTF8));
+		text = ((System.IO.StreamReader)htStreams["a"]).ReadToEnd();
 		if (htStreams.Contains ("a"))
 		{
 		    ((IStream)htStreams["a"]).Close();
@@ -604,7 +604,7 @@ private string _image12_click()
 		}
 		// The text is loaded before the form is shown and the list form is closed. A read failure
 		// therefore goes to ShowError and leaves the user on the list.
-		_textbox1.Text = file;
+		_textbox1.Text = text;
 		htControls.Remove("_flb");
 		_flb = new FormLib.FormLib((System.Windows.Forms.Form)CEnhancedObject.GetControlStringOrRef ("Form4"), this);
 		htControls.Add("_flb", _flb);
