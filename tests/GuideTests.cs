@@ -6,7 +6,7 @@ using Xunit;
 
 namespace Persia.Tests
 {
-public class JobTests
+public class GuideTests
 {
 [Fact]
 public void Start_ShowsMenuUnderSplash_AndClickingSplashLeavesMenu()
