@@ -73,7 +73,7 @@ public CEnhancedForm(b4p b4pObject)
 {
 	_b4p = b4pObject;
 	ClientSize = new Size(240, 320);
-	BackgroundImage = new Bitmap(240, 320);
+	BackgroundImage = new Bitmap(ClientSize.Width, ClientSize.Height);
 	graphics = Graphics.FromImage(BackgroundImage);
 }
 
